@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class LevelCompleteScript : MonoBehaviour {
+
+	public GameObject RateUsDialig;
+	// Use this for initialization
+	void Start () {
+		int lv = PlayerPrefs.GetInt ("LevelNo");
+		int ulv = PlayerPrefs.GetInt ("UnlockLevels");
+
+		if (lv == 2 || lv == 4 || lv == 7) {
+			RateUsDialig.SetActive (true);
+		}
+		// One more level unlocks only when the newest unlocked level is won, except level 10.
+		if (ulv == lv && lv!=10) {
+			PlayerPrefs.SetInt ("UnlockLevels",ulv+1);
+		}
+	
+	}
+	
+}
