@@ -1,40 +1,14 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Object = UnityEngine.Object;
 
 // The stand-in engine is one static world.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 public class MenuTests
 {
-    static GameObject Child (GameObject parent, string name, bool active = true)
-    {
-        GameObject go = new GameObject (name);
-        go.transform.parent = parent == null ? null : parent.transform;
-        go.SetActive (active);
-        return go;
-    }
-
-    static MainMenuHandler menu;
-
-    static void BuildMenu ()
-    {
-        GameObject camera = Child (null, "Main Camera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera> ();
-        camera.AddComponent<AudioSource> ();
-        GameObject canvas = Child (null, "Canvas");
-        menu = canvas.AddComponent<MainMenuHandler> ();
-        menu.ExitDialogue = Child (canvas, "ExitDialogue");
-        menu.UIButtons = new GameObject[4];
-        for (int i = 0; i < 4; i++) menu.UIButtons[i] = Child (canvas, "Button" + i, false);
-        menu.Loading = Child (canvas, "Loading", false);
-        menu.slider = Child (menu.Loading, "Bar");
-        menu.slider.AddComponent<Image> ().fillAmount = 0;
-        menu.removeadd = Child (canvas, "RemoveAds");
-        menu.DiamondsText = Child (canvas, "Diamonds").AddComponent<Text> ();
-        menu.CoinsText = Child (canvas, "Coins").AddComponent<Text> ();
-    }
+    static T Find<T> () where T : Object { return (T)Object.FindObjectOfType (typeof (T)); }
 
     [Fact]
     public void MainMenuShowsTotalsAndBringsButtonsInOneByOne ()
@@ -43,8 +17,9 @@ public class MenuTests
         PlayerPrefs.SetInt ("Currency", 6300);
         PlayerPrefs.SetInt ("Diamonds", 2);
         PlayerPrefs.SetInt ("removead", 1);
-        Host.AddScene ("MainMenu1", BuildMenu);
+        Host.AddScene ("MainMenu1", Scenes.BuildMainMenu);
         Host.Load ("MainMenu1");
+        MainMenuHandler menu = Find<MainMenuHandler> ();
         Assert.Equal ("6300", menu.CoinsText.text);
         Assert.Equal ("2", menu.DiamondsText.text);
         Assert.False (menu.removeadd.activeInHierarchy);
