@@ -194,8 +194,8 @@ public class GameManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Adds this run's coins and diamond to the saved totals; every later call does so again on top
-    /// of them.
+    /// Adds this run's coins and diamond to the saved totals; a later call adds only what was
+    /// earned since.
     /// </summary>
     public void FinishGame()
     {
@@ -440,12 +440,16 @@ public class GameManager : MonoBehaviour {
             PlayerPrefs.SetInt("Diamonds", PlayerPrefs.GetInt("Diamonds") + diamondsCount);
         }
         PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + (int)coinsCount);
-        // Currency mirrors the saved coin total, and the main menu shows Currency.
-        PlayerPrefs.SetInt("Currency", PlayerPrefs.GetInt("Coins"));
+        // Currency, the total the menus show and the shop adds to, gains the run's coins too.
+        PlayerPrefs.SetInt("Currency", PlayerPrefs.GetInt("Currency") + (int)coinsCount);
+        // Once added, the run's counts are spent.
+        diamondsCount = 0;
+        coinsCount -= (int)coinsCount;
     }
 
     public void IncreaseDiamond()
     {
         diamondPicked = true;
+        diamondsCount++;
     }
 }

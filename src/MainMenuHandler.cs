@@ -132,7 +132,7 @@ public class MainMenuHandler : MonoBehaviour {
         {
             DiamondsText.text = diamondsCount.ToString();
         }
-        // Coins come from Currency, which GameManager keeps equal to Coins.
+        // Coins come from Currency, to which GameManager adds each run's coins.
         CoinsText.text = PlayerPrefs.GetInt("Currency").ToString();
     }
 }

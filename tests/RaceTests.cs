@@ -253,4 +253,61 @@ public class RaceTests
         gm.hideCanvas ();
         Assert.False (kit.gameplayCanvas.enabled);
     }
+
+    // The race won: finish line, then the slow motion until the winner dialog.
+    void Win ()
+    {
+        CountEnds ();
+        Host.Run (2);
+        Touch ("Finish");
+        Host.Run (6);
+    }
+
+    [Fact]
+    public void APickedDiamondIsSavedOnce ()
+    {
+        StartRace ();
+        CountEnds ();
+        Host.Run (2);
+        Touch ("Diamond");
+        Win ();
+        gm.onNext ();
+        Host.Run (1);
+        Assert.Equal (1, PlayerPrefs.GetInt ("Diamonds"));
+    }
+
+    [Fact]
+    public void TheRunsCoinsAreSavedOnceThroughFinishAndNext ()
+    {
+        StartRace ();
+        Win ();
+        int coins = PlayerPrefs.GetInt ("Coins");
+        Assert.InRange (coins, 30, 50);
+        gm.onNext ();
+        Host.Run (1);
+        Assert.Equal (coins, PlayerPrefs.GetInt ("Coins"));
+        Assert.Equal (coins, PlayerPrefs.GetInt ("Currency"));
+    }
+
+    [Fact]
+    public void BoughtCoinsStayAndTheRunsCoinsAreAdded ()
+    {
+        Host.Reset ();
+        Scenes.Register ();
+        Host.Load ("LevelSelection");
+        Host.Frame ();
+        Find<S_IAP_Handler> ().OnPurchaseSuccess (new Sdkbox.Product { name = "offer1" });
+        Find<LevelSelection> ().OnLevelSelect (1);
+        Host.Run (1);
+        gm = Find<GameManager> ();
+        player = GameObject.FindGameObjectWithTag ("Player");
+        CountEnds ();
+        Host.Run (2);
+        gm.OnHomePress ();
+        Host.Run (1);
+        int coins = PlayerPrefs.GetInt ("Coins");
+        Assert.InRange (coins, 30, 50);
+        Assert.Equal (6000 + coins, PlayerPrefs.GetInt ("Currency"));
+        Assert.Equal ((6000 + coins).ToString (), Find<MainMenuHandler> ().CoinsText.text);
+    }
 }
