@@ -21,13 +21,9 @@ namespace GoogleMobileAds.Api
     public class AdSize
     {
         public static readonly AdSize Banner = new AdSize (320, 50);
-        public readonly int width, height;
 
-        public AdSize (int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
+        // Nothing is drawn, so the size is not kept.
+        public AdSize (int width, int height) { }
     }
 
     public enum AdPosition { TopLeft, TopRight, BottomRight }

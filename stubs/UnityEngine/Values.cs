@@ -28,8 +28,6 @@ namespace UnityEngine
         public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 
         public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-
-        public override string ToString () { return "(" + x.ToString ("F1") + ", " + y.ToString ("F1") + ", " + z.ToString ("F1") + ")"; }
     }
 
     public struct Quaternion
@@ -56,17 +54,10 @@ namespace UnityEngine
         public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f, 1); } }
     }
 
+    // Nothing is drawn, so a GUI rectangle holds nothing.
     public struct Rect
     {
-        public float x, y, width, height;
-
-        public Rect (float x, float y, float width, float height)
-        {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
-        }
+        public Rect (float x, float y, float width, float height) { }
     }
 
     public static class Mathf
