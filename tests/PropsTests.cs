@@ -265,25 +265,27 @@ public class PropsTests
         Load (() =>
         {
             GameObject walker = Make ("Walker");
-            Mover (walker, Path (new Vector3 (0, 0, 0), new Vector3 (0, 0, 20)));
+            Mover (walker, Path (new Vector3 (0, 0, 0), new Vector3 (20, 0, 0)));
             walker.AddComponent<Animator> ();
             demo = walker.AddComponent<PathInputDemo> ();
         });
         Animator animator = demo.GetComponent<Animator> ();
         Host.KeyDown (KeyCode.RightArrow);
         Host.Run (1);
-        Assert.InRange (demo.transform.position.z, 9.9f, 10.1f);
+        Assert.InRange (demo.transform.position.x, 9.9f, 10.1f);
         Assert.Equal (10, animator.GetFloat ("Speed"));
+        Assert.Equal (90, demo.transform.localEulerAngles.y);
         Host.Run (2);
-        Assert.Equal (20, demo.transform.position.z);
+        Assert.Equal (20, demo.transform.position.x);
         Assert.Equal (0, animator.GetFloat ("Speed"));
         Host.KeyUp (KeyCode.RightArrow);
         Host.KeyDown (KeyCode.LeftArrow);
         Host.Frame ();
-        Assert.Equal (180, demo.transform.localEulerAngles.y);
+        Host.Frame ();
+        Assert.Equal (270, demo.transform.localEulerAngles.y);
         Assert.Equal (10, animator.GetFloat ("Speed"));
         Host.Run (3);
-        Assert.Equal (0, demo.transform.position.z);
+        Assert.Equal (0, demo.transform.position.x);
         Assert.Equal (0, animator.GetFloat ("Speed"));
         Host.KeyUp (KeyCode.LeftArrow);
         Host.Frame ();

@@ -1,5 +1,5 @@
 // Stand-in for the Simple Waypoint System kit (SWS): a path whose waypoints are its children, a
-// mover that plays a linear tween along it, and the nav walker's Stop.
+// mover that plays a linear tween along it facing along each segment, and the nav walker's Stop.
 using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
@@ -23,15 +23,25 @@ namespace SWS
             float length = 0;
             for (int i = 1; i < points.Count; i++) length += Vector3.Distance (points[i - 1], points[i]);
             transform.position = points[0];
-            tween = TweenUpdater.Play (transform, length / speed, p => transform.position = PointAt (points, p * speed));
+            tween = TweenUpdater.Play (transform, length / speed, p =>
+            {
+                Vector3 direction;
+                transform.position = PointAt (points, p * speed, out direction);
+                // Yaw from x and z, pitch from y.
+                double flat = System.Math.Sqrt (direction.x * direction.x + direction.z * direction.z);
+                transform.localEulerAngles = new Vector3 ((float)(-System.Math.Atan2 (direction.y, flat) * 180 / System.Math.PI), (float)(System.Math.Atan2 (direction.x, direction.z) * 180 / System.Math.PI), 0);
+            });
         }
 
-        static Vector3 PointAt (List<Vector3> points, float distance)
+        // Also gives the direction of the segment the point lies on.
+        static Vector3 PointAt (List<Vector3> points, float distance, out Vector3 direction)
         {
+            direction = new Vector3 ();
             for (int i = 1; i < points.Count; i++)
             {
-                float segment = Vector3.Distance (points[i - 1], points[i]);
-                if (distance <= segment) return points[i - 1] + (points[i] - points[i - 1]) * (segment > 0 ? distance / segment : 0);
+                direction = points[i] - points[i - 1];
+                float segment = direction.magnitude;
+                if (distance <= segment) return points[i - 1] + direction * (segment > 0 ? distance / segment : 0);
                 distance -= segment;
             }
             return points[points.Count - 1];
