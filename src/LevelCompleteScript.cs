@@ -11,8 +11,8 @@ public class LevelCompleteScript : MonoBehaviour {
 		if (lv == 2 || lv == 4 || lv == 7) {
 			RateUsDialig.SetActive (true);
 		}
-		// One more level unlocks only when the newest unlocked level is won, except level 10.
-		if (ulv == lv && lv!=10) {
+		// One more level unlocks only when the newest unlocked level is won, except level 15, the last.
+		if (ulv == lv && lv!=15) {
 			PlayerPrefs.SetInt ("UnlockLevels",ulv+1);
 		}
 	

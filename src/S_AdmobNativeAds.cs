@@ -6,7 +6,7 @@ using GoogleMobileAds.Api;
 /// </summary>
 public class S_AdmobNativeAds : MonoBehaviour
 {
-    NativeExpressAdView nativead;
+    NativeExpressAdView nativead, shownAd;
     bool nativeLoad;
     // Use this for initialization
     void Start ()
@@ -22,11 +22,13 @@ public class S_AdmobNativeAds : MonoBehaviour
 
     /// <summary>
     /// Each call builds a new view and subscribes handlers after LoadAd; the previous view is
-    /// replaced without being destroyed.
+    /// destroyed unless it is the one on screen, which goes at the next show.
     /// </summary>
     void RequestNativeAd()
     {
         print("....................");
+        if (nativead != null && nativead != shownAd) nativead.Destroy();
+        nativeLoad = false;
         string adUnitId = "ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX";
         nativead = new NativeExpressAdView(adUnitId, new AdSize(280, 250), AdPosition.TopRight);
         nativead.LoadAd(new AdRequest.Builder().Build());
@@ -53,6 +55,8 @@ public class S_AdmobNativeAds : MonoBehaviour
     {
         if(nativeLoad)
         {
+            if (shownAd != null) shownAd.Destroy();
+            shownAd = nativead;
             nativead.Show();
             RequestNativeAd();
         }

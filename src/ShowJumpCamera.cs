@@ -37,10 +37,10 @@ public class ShowJumpCamera : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        // isOnRepeat is only set in AfterJump, so a second trigger during the slow motion starts a
-        // second set of coroutines.
+        // isOnRepeat is set as the slow motion starts, so a second trigger during it starts nothing.
         if (other.gameObject.tag == "Player" && !isOnRepeat)
         {
+            isOnRepeat = true;
                 // At 0.2 time scale WaitForSeconds runs five times longer in real time than
                 // CoroutineWait.
                 Time.timeScale = 0.2f;

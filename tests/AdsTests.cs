@@ -174,6 +174,10 @@ public class AdsTests
         Host.Frame ();
         native.ShowNativeAd ();
         Assert.Equal (1, NativeExpressAdView.shown);
+        Host.Frame ();
+        native.ShowNativeAd ();
+        native.ShowNativeAd ();
+        Assert.Equal (new[] { 2, 1 }, new[] { NativeExpressAdView.shown, NativeExpressAdView.visible });
     }
 
     [Fact]

@@ -252,7 +252,7 @@ public class MenuTests
     [Fact]
     public void LevelCompleteAsksRatingsOnLevelsTwoFourSevenAndUnlocksAfterTheNewestLevel ()
     {
-        foreach (int[] c in new[] { new[] { 2, 2, 1, 3 }, new[] { 3, 5, 0, 5 }, new[] { 7, 8, 1, 8 }, new[] { 10, 10, 0, 10 } })
+        foreach (int[] c in new[] { new[] { 2, 2, 1, 3 }, new[] { 3, 5, 0, 5 }, new[] { 7, 8, 1, 8 }, new[] { 10, 10, 0, 11 }, new[] { 15, 15, 0, 15 } })
         {
             Host.Reset ();
             PlayerPrefs.SetInt ("LevelNo", c[0]);

@@ -57,7 +57,7 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    // A loaded view shows on Show and hides on Hide; counted per kind of view.
+    // A loaded view shows on Show and hides on Hide or Destroy; counted per kind of view.
     public class AdView<T> : Ad
     {
         public static int shown, visible;
@@ -80,6 +80,8 @@ namespace GoogleMobileAds.Api
             onScreen = false;
             visible--;
         }
+
+        public void Destroy () { Hide (); }
     }
 
     public class BannerView : AdView<BannerView>
