@@ -303,7 +303,7 @@ public class GameManager : MonoBehaviour {
         while (!ao.isDone)
         {
             float progress = Mathf.Clamp01(ao.progress / 0.9f);
-            if (progress * 1f == 1f)
+            if (progress == 1f)
             {
                 slider.gameObject.GetComponent<Image>().fillAmount += 1.0f / 40.0f;
             }
@@ -335,7 +335,7 @@ public class GameManager : MonoBehaviour {
         while (!ao.isDone)
         {
             float progress = Mathf.Clamp01(ao.progress / 0.9f);
-            if (progress * 1f == 1f)
+            if (progress == 1f)
             {
                 slider.gameObject.GetComponent<Image>().fillAmount += 1.0f / 40.0f;
             }
@@ -375,7 +375,7 @@ public class GameManager : MonoBehaviour {
         while (!ao.isDone)
         {
             float progress = Mathf.Clamp01(ao.progress / 0.9f);
-            if (progress * 1f == 1f)
+            if (progress == 1f)
             {
                 slider.gameObject.GetComponent<Image>().fillAmount += 1.0f / 40.0f;
             }

@@ -89,7 +89,7 @@ public class LevelSelection : MonoBehaviour {
 		while (!ao.isDone) {
 			// [0, 0.9] > [0, 1]
 			float progress = Mathf.Clamp01 (ao.progress / 0.9f);
-			if (progress * 1f == 1f) {
+			if (progress == 1f) {
 				// Once loading reaches 0.9 the bar grows 0.025 per frame. That is about 40 frames
 				// to reach 1, where fillAmount clamps, before the scene activates.
 				slider.gameObject.GetComponent<Image> ().fillAmount += 0.025f;
@@ -115,7 +115,7 @@ public class LevelSelection : MonoBehaviour {
 		while (!ao.isDone) {
 			// [0, 0.9] > [0, 1]
 			float progress = Mathf.Clamp01 (ao.progress / 0.9f);
-			if (progress * 1f == 1f) {
+			if (progress == 1f) {
 				slider.gameObject.GetComponent<Image> ().fillAmount += 0.025f;
 			}
 			if (slider.gameObject.GetComponent<Image> ().fillAmount == 1f) {

@@ -74,7 +74,7 @@ public class MainMenuHandler : MonoBehaviour {
             // Unity stops progress at 0.9 while activation is held back, so the bar only starts
             // filling once loading is done; it gains 1/40 per frame.
             float progress = Mathf.Clamp01(ao.progress / 0.9f);
-            if (progress * 1f == 1f)
+            if (progress == 1f)
             {
                 slider.gameObject.GetComponent<Image>().fillAmount += 1.0f / 40.0f;
             }
