@@ -28,10 +28,10 @@ public class ParticleAnimation : MonoBehaviour {
         glassOnRepeat = false;
         // The lookups wait 1.5 s, so a trigger before then finds rcc, gameplay, gm or the audio
         // sources still unset.
-        StartCoroutine(delaya());
+        StartCoroutine(delay());
     }
 
-    IEnumerator delaya() {
+    IEnumerator delay() {
         yield return new WaitForSeconds(1.5f);
         rcc = FindObjectOfType(typeof(RCC_MobileButtons)) as RCC_MobileButtons;
         gameplay = FindObjectOfType(typeof(HR_GamePlayHandler)) as HR_GamePlayHandler;

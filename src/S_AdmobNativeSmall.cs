@@ -34,7 +34,7 @@ public class S_AdmobNativeSmall : MonoBehaviour
         }
     }
 
-    private	NativeExpressAdView interstitial;
+    private	NativeExpressAdView nativeAd;
     private bool instantiated;
     private bool isLoaded;
 
@@ -66,18 +66,18 @@ public class S_AdmobNativeSmall : MonoBehaviour
         print("[S_AdmobNativeSmall]-> instantiateInterstitital ()-ID:" + adUnitId);
 
         // Initialize a NativeExpressAdView.
-        interstitial = new NativeExpressAdView(adUnitId, new AdSize(280, 100), AdPosition.BottomRight);
+        nativeAd = new NativeExpressAdView(adUnitId, new AdSize(280, 100), AdPosition.BottomRight);
         instantiated = true;
 
-        interstitial.OnAdLoaded += HandleAdLoaded;
+        nativeAd.OnAdLoaded += HandleAdLoaded;
         // Called when an ad request failed to load.
-        interstitial.OnAdFailedToLoad += HandleAdFailedToLoad;
+        nativeAd.OnAdFailedToLoad += HandleAdFailedToLoad;
         // Called when an ad is clicked.
-        interstitial.OnAdOpening += HandleAdOpened;
+        nativeAd.OnAdOpening += HandleAdOpened;
         // Called when the user returned from the app after an ad click.
-        interstitial.OnAdClosed += HandleAdClosing;
-        interstitial.OnAdClosed += HandleAdClosed;
-        interstitial.OnAdLeavingApplication += HandleAdLeftApplication;
+        nativeAd.OnAdClosed += HandleAdClosing;
+        nativeAd.OnAdClosed += HandleAdClosed;
+        nativeAd.OnAdLeavingApplication += HandleAdLeftApplication;
 
     }
 
@@ -103,7 +103,7 @@ public class S_AdmobNativeSmall : MonoBehaviour
         AdRequest request = new AdRequest.Builder()
             .Build();
 
-        interstitial.LoadAd(request);
+        nativeAd.LoadAd(request);
 	}
 
     public void HandleAdLoaded(object sender, EventArgs args)
@@ -159,7 +159,7 @@ public class S_AdmobNativeSmall : MonoBehaviour
     /// </summary>
     public void hide()
     {
-        interstitial.Hide();
+        nativeAd.Hide();
     }
 
     /// <summary>
@@ -170,7 +170,7 @@ public class S_AdmobNativeSmall : MonoBehaviour
     {
         if (isLoaded)
         {
-            interstitial.Show();
+            nativeAd.Show();
         }
         else
         {
