@@ -40,7 +40,7 @@ public class S_AdmobRewardedVideo : MonoBehaviour
         }   
     }
 
-    private GoogleMobileAds.Api.RewardBasedVideoAd Videointerstitial;
+    private RewardBasedVideoAd Videointerstitial;
     private bool instantiated;
     public bool isLoaded;
 
